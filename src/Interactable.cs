@@ -1,0 +1,8 @@
+using DefaultNamespace;
+
+public interface Interactable
+{
+    Pickupable OnClick();
+    bool OnDrop(Pickupable burger);
+    void Clear();
+}
