@@ -139,7 +139,9 @@ void Build(string scene)
     gameManager.stoves = new[] { MakeStove("Stove1", 0), MakeStove("Stove2", 100) };
     Clickable("BurgerBuilder", 200, 150).AddComponent<BurgerBuilder>();
     Clickable("Trashcan", 300, 150).AddComponent<Trashcan>();
-    Clickable("Spatula", 400, 150).AddComponent<SpatulaScript>();
+    SpatulaScript spatula = Clickable("Spatula", 400, 150).AddComponent<SpatulaScript>();
+    spatula.xOffset = .1f;
+    spatula.yOffset = .9f;
     GameObject orderNode = Clickable("OrderStation", 500, 150);
     OrderStation orderStation = orderNode.AddComponent<OrderStation>();
     orderStation.gameManager = gameManager;

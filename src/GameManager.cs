@@ -44,7 +44,7 @@ public class GameManager : MonoBehaviour
     public void UpdateFuel()
     {
         fuel -= Time.deltaTime;
-        if (fuel < 0)
+        if (fuel < 0 && gameInProgress)
         {
             EndGame("Ran out of fuel!");
         }

@@ -20,6 +20,7 @@ public class SpatulaScript : MonoBehaviour, Interactable
     public Pickupable OnClick()
     {
         if (!isMine) return null;
+        isMine = false;
         Color col = image.color;
         col.a = 0f;
         image.color = col;
@@ -68,7 +69,7 @@ public class Spatula : Pickupable
         im.sprite = sprite;
         im.GetComponent<Transform>().localScale = new Vector3(scale, scale, scale);
         im.raycastTarget = false;
-        parent.GetComponent<RectTransform>().pivot  = new Vector2(.1f, .9f);
+        parent.GetComponent<RectTransform>().pivot  = new Vector2(xOffset, yOffset);
         
         return parent;
     }
