@@ -76,10 +76,10 @@ public class Burger : Pickupable
     {
         Debug.Log("rendering a burger");
         GameObject parent = new GameObject();
-        RectTransform rectTransform1 = parent.AddComponent<RectTransform>();
-        rectTransform1.anchorMin = Vector2.zero;
-        rectTransform1.anchorMax = Vector2.one;
-        rectTransform1.localScale = Vector3.one;
+        RectTransform parentTransform = parent.AddComponent<RectTransform>();
+        parentTransform.anchorMin = Vector2.zero;
+        parentTransform.anchorMax = Vector2.one;
+        parentTransform.localScale = Vector3.one;
         parent.GetComponent<Transform>().localScale = Vector3.one;
         int offset = -10;
         foreach (Ingredient ing in burger)

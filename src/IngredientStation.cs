@@ -12,10 +12,10 @@ public class IngredientStation : MonoBehaviour, Interactable
         return new Burger(new Ingredient(ingredient));
     }
 
-    public bool OnDrop(Pickupable burger)
+    public bool OnDrop(Pickupable item)
     {
-        if (!burger.IsBurger()) return false;
-        ArrayList c = ((Burger) burger).GetBurger();
+        if (!item.IsBurger()) return false;
+        ArrayList c = ((Burger) item).GetBurger();
         return c.Count == 1 && ((Ingredient) c[0]).GetIngredient() == (int) ingredient;
     }
 

@@ -3,6 +3,6 @@ using DefaultNamespace;
 public interface Interactable
 {
     Pickupable OnClick();
-    bool OnDrop(Pickupable burger);
+    bool OnDrop(Pickupable item);
     void Clear();
 }

@@ -23,10 +23,10 @@ public class OrderStation : MonoBehaviour, Interactable
         return null;
     }
 
-    public bool OnDrop(Pickupable burger)
+    public bool OnDrop(Pickupable item)
     {
-        if (!burger.IsBurger()) return false;
-        foreach (Ingredient ing in ((Burger) burger).GetBurger())
+        if (!item.IsBurger()) return false;
+        foreach (Ingredient ing in ((Burger) item).GetBurger())
         {
             if (!ing.Ready())
             {
@@ -37,7 +37,7 @@ public class OrderStation : MonoBehaviour, Interactable
         int i = -1;
         for (int j = 0; j < orders.Count; j++)
         {
-            if (((Order)orders[j]).GetOrder().Equals((Burger) burger))
+            if (((Order)orders[j]).GetOrder().Equals((Burger) item))
             {
                 i = j;
                 break;
@@ -82,13 +82,13 @@ public class OrderStation : MonoBehaviour, Interactable
 
         burger.Add(new Ingredient(Ingredient.Ingredients.BunTop));
 
-        bool isAllReady = false;
+        bool hasMeat = false;
         foreach (Ingredient item in burger)
         {
-            if (item.GetIngredient() == 0) isAllReady = true;
+            if (item.GetIngredient() == 0) hasMeat = true;
         }
 
-        return isAllReady ? burger : GetRandomBurger();
+        return hasMeat ? burger : GetRandomBurger();
     }
 
     public void UpdateBurgers()

@@ -8,7 +8,7 @@ public class Player : MonoBehaviour
 {
     private float mouseX, mouseY;
     private Pickupable holding = null;
-    Dictionary<GameObject, Interactable> cash = new Dictionary<GameObject, Interactable>();
+    Dictionary<GameObject, Interactable> cache = new Dictionary<GameObject, Interactable>();
     public GraphicRaycaster m_Raycaster;
     public GameObject background;
     PointerEventData m_PointerEventData;
@@ -58,12 +58,12 @@ public class Player : MonoBehaviour
             if (resultsWithTag.Count > 0)
             {
                 GameObject item = ((RaycastResult)resultsWithTag[0]).gameObject;
-                if (!cash.ContainsKey(item))
+                if (!cache.ContainsKey(item))
                 {
-                    cash.Add(item, item.GetComponent<Interactable>());
+                    cache.Add(item, item.GetComponent<Interactable>());
                 }
 
-                Interactable interactable = cash[item];
+                Interactable interactable = cache[item];
                 if (holding == null)
                 {
                     holding = interactable.OnClick();

@@ -27,9 +27,9 @@ public class SpatulaScript : MonoBehaviour, Interactable
         return spatula;
     }
 
-    public bool OnDrop(Pickupable burger)
+    public bool OnDrop(Pickupable item)
     {
-        if (burger.IsBurger()) return false;
+        if (item.IsBurger()) return false;
         isMine = true;
         Color col = image.color;
         col.a = 255f;

@@ -9,9 +9,9 @@ public class Trashcan : MonoBehaviour, Interactable
         return null;
     }
 
-    public bool OnDrop(Pickupable burger)
+    public bool OnDrop(Pickupable item)
     {
-        return burger.IsBurger();
+        return item.IsBurger();
     }
 
     public void Clear()
