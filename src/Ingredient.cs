@@ -124,7 +124,7 @@ public class Ingredient
             return sprites[GetIngredient()];
         }
 
-        return meatSprites[ready? 0:(int) State()];
+        return meatSprites[ready? 0:State()];
     }
 
     public int getOffset()

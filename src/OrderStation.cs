@@ -37,7 +37,7 @@ public class OrderStation : MonoBehaviour, Interactable
         int i = -1;
         for (int j = 0; j < orders.Count; j++)
         {
-            if (((Order)orders[j]).GetOrder().Equals((Burger) item))
+            if (((Order)orders[j]).GetOrder().Equals(item))
             {
                 i = j;
                 break;
@@ -137,24 +137,23 @@ public class OrderStation : MonoBehaviour, Interactable
         SetRight(rect, 0);
         SetTop(rect, 0);
         
-        RectTransform rect2 = burgerToRender.GetComponent<RectTransform>();
         if (i == 0)
         {
-            rect2.anchorMin = new Vector2(0, 0.5f);
-            rect2.anchorMax = new Vector2(0.5f, 1);
+            rect.anchorMin = new Vector2(0, 0.5f);
+            rect.anchorMax = new Vector2(0.5f, 1);
         }else if (i == 1)
         {
-            rect2.anchorMin = new Vector2(0.5f, 0.5f);
-            rect2.anchorMax = new Vector2(1, 1);
+            rect.anchorMin = new Vector2(0.5f, 0.5f);
+            rect.anchorMax = new Vector2(1, 1);
         }else if (i == 2)
         {
-            rect2.anchorMin = new Vector2(0f, 0f);
-            rect2.anchorMax = new Vector2(.5f, .5f);
+            rect.anchorMin = new Vector2(0f, 0f);
+            rect.anchorMax = new Vector2(.5f, .5f);
         }
         else
         {
-            rect2.anchorMin = new Vector2(.5f, 0f);
-            rect2.anchorMax = new Vector2(1, 0.5f);
+            rect.anchorMin = new Vector2(.5f, 0f);
+            rect.anchorMax = new Vector2(1, 0.5f);
         }
     }
 

@@ -90,7 +90,6 @@ public class Player : MonoBehaviour
             }
         }
         
-        Vector3 mousePos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z);
-        this.gameObject.GetComponent<Transform>().position = mousePos;
+        this.gameObject.GetComponent<Transform>().position = Input.mousePosition;
     }
 }
