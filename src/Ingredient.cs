@@ -66,7 +66,7 @@ public class Ingredient
 
     public int State()
     {
-        if (!isMeat) return 0;
+        if (!isMeat) return (int) States.Done;
         if (cookedTime[0] < secondsUntilDone && cookedTime[1] < secondsUntilDone)
         {
             return (int) States.Raw;
@@ -92,7 +92,7 @@ public class Ingredient
 
     public bool Ready()
     {
-        return State() == 0;
+        return State() == (int) States.Done;
     }
 
     public bool FlipMeat()
@@ -124,7 +124,7 @@ public class Ingredient
             return sprites[GetIngredient()];
         }
 
-        return meatSprites[ready? 0:State()];
+        return meatSprites[ready? (int) States.Done:State()];
     }
 
     public int getOffset()

@@ -85,7 +85,7 @@ public class OrderStation : MonoBehaviour, Interactable
         bool hasMeat = false;
         foreach (Ingredient item in burger)
         {
-            if (item.GetIngredient() == 0) hasMeat = true;
+            if (item.GetIngredient() == (int) Ingredient.Ingredients.Meat) hasMeat = true;
         }
 
         return hasMeat ? burger : GetRandomBurger();
