@@ -3,7 +3,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// One test a job of shared/JOBS.md, played through the example.
+// One test a job of the game, played through the example.
 public class JobTests
 {
     [Fact]
